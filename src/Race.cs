@@ -242,22 +242,20 @@ public class Race : MonoBehaviour
 						{				
 							if (RaceAI.Instance.getCurrentHorseSpeed(i) > 0)
 							{
-								rank = j;
-
 								if (horses[i].transform.position.x > pos_list[j])
 								{
 									break;
 								}								
+								rank = j + 1;
 							}
 							
 							if (RaceAI.Instance.getCurrentHorseSpeed(i) < 0)
 							{
-								rank = j;
-
 								if (horses[i].transform.position.x < pos_list[j])
 								{
 									break;
 								}
+								rank = j + 1;
 							}
 						}
 

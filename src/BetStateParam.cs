@@ -1,0 +1,5 @@
+public class BetStateParam : StateParam
+{
+    public int level_id;
+    public int sublevel_id;
+}

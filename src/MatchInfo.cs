@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class MatchInfo
+{
+    public List<MatchRecord> match_record_list = new List<MatchRecord>();
+}

@@ -1,0 +1,8 @@
+public enum State
+{
+    Menu,
+    Category,
+    Bet,
+    Race,
+    DailyReward,
+}
