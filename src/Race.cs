@@ -273,7 +273,7 @@ public class Race : MonoBehaviour
 							look_at_horse = horses[i].gameObject;
 						}
 						
-                        if(line_number > 3)
+                        if(line_number >= 3)
                         {
                             jockeies[i].transform.position = horses[i].transform.position + jockeyOffset2;
                         }
