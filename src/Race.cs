@@ -100,7 +100,7 @@ public class Race : MonoBehaviour
 			{
 				GameObject go = (GameObject)GameObject.Instantiate(horsePrefab);
 				go.transform.FindChild("BIP").renderer.material.mainTexture = horse_textures[i];
-                go.transform.position = lines[line_number].transform.FindChild("Pos"+i).gameObject.transform.position;
+                go.transform.position = lines[line_number].transform.FindChild("Pos"+i).position;
                 go.GetComponent<Animation>().Play("Idle");
 				go.GetComponent<Animation>().playAutomatically = true;
 				horses.Add(go);
@@ -118,7 +118,7 @@ public class Race : MonoBehaviour
 			{
 				GameObject go = (GameObject)GameObject.Instantiate(horsePrefab);
 				go.transform.FindChild("BIP").renderer.material.mainTexture = horse_textures[i];
-                go.transform.position = lines[line_number].transform.FindChild("Pos"+i).gameObject.transform.position;                
+                go.transform.position = lines[line_number].transform.FindChild("Pos"+i).position;                
 				go.GetComponent<Animation>().Play("Gallop");
 				go.GetComponent<Animation>().playAutomatically = true;
 				horses.Add(go);
@@ -197,7 +197,7 @@ public class Race : MonoBehaviour
                         //起点に戻り距離リセット
                         moveCamera.transform.position = camera_pos[1].transform.position;
                         moveCamera.transform.rotation = camera_pos[1].transform.rotation;
-                        moveCamera.camera.fieldOfView = 20;
+                        moveCamera.fieldOfView = 20;
                         for (int i = 0; i<MAX_HORSE; i++)
                         {
                             horses[i].transform.position = getLinePos(line_number - 1, i).transform.position - horses[i].transform.position + getLinePos(line_number, i).transform.position;
@@ -270,7 +270,7 @@ public class Race : MonoBehaviour
 						if (RaceAI.Instance.getCurrentHorseRank(i) == 1)
 						{
 							camera_speed = RaceAI.Instance.getCurrentHorseSpeed(i);						
-							look_at_horse = horses[i].gameObject;
+							look_at_horse = horses[i];
 						}
 						
                         if(line_number >= 3)

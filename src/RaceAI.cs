@@ -185,7 +185,7 @@ public class RaceAI
                 {
 					// Speed is distance to the next marker over base_time, stretched by 1% per
 					// rank. For example, rank 3 with 10 s gets time 10.2 s.
-					h.current_speed = (lines[line_number+1].transform.FindChild("Pos"+i).transform.position.x - go_list[i].transform.position.x) / (base_time * (1 + (h.current_rank - 1) * 0.01f));
+					h.current_speed = (lines[line_number+1].transform.FindChild("Pos"+i).position.x - go_list[i].transform.position.x) / (base_time * (1 + (h.current_rank - 1) * 0.01f));
                 }
                 else if (line_number == max_line_number)
                 {

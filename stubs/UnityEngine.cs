@@ -65,11 +65,6 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public T GetComponent<T>() where T : Component
         {
             foreach (Component component in components)
@@ -137,11 +132,6 @@ namespace UnityEngine
         public Renderer renderer
         {
             get { return gameObject.GetComponent<Renderer>(); }
-        }
-
-        public Camera camera
-        {
-            get { return gameObject.GetComponent<Camera>(); }
         }
 
         internal virtual Component copyTo(GameObject owner)
