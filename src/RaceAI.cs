@@ -94,11 +94,7 @@ public class RaceAI
 
             for (int i = 0; i < max_horse; i++)
             {
-                int temp_id = match_info.match_record_list[i].id;
-
-                int temp_index = temp_id - 1;
-                int temp_rank = match_info.match_record_list[i].rank;
-                rank_list[temp_index] = temp_rank;
+                rank_list[match_info.match_record_list[i].id - 1] = match_info.match_record_list[i].rank;
             }            
         }
         else
@@ -130,10 +126,10 @@ public class RaceAI
 
     public void generateHorseRace(MatchType match_type, int line_number, List<GameObject> go_list, GameObject[] lines)
     {
-		List<Horse> horse_list2 = new List<Horse>();
+		List<Horse> last_horse_list = new List<Horse>();
 		foreach (Horse horse in horse_list)
 		{
-			horse_list2.Add(horse);
+			last_horse_list.Add(horse);
 		}
 		horse_list.Clear();
 
@@ -189,7 +185,7 @@ public class RaceAI
                 }
                 else if (line_number == max_line_number)
                 {
-					h.current_speed = horse_list2[i].current_speed;
+					h.current_speed = last_horse_list[i].current_speed;
                 }
                 else
                 {
