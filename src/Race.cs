@@ -294,7 +294,7 @@ public class Race : MonoBehaviour
                                 AudioController.Play("cross_the_line");
                                 isCrossTheLine = true;
                             }
-                            if (horses[i].transform.position.x <= lines[line_number].transform.position.x && RaceAI.Instance.getCurrentHorseRank(i) == 14)
+                            if (horses[i].transform.position.x <= lines[line_number].transform.position.x && RaceAI.Instance.getCurrentHorseRank(i) == MAX_HORSE)
                             {
                                 AudioController.Stop("cross_the_line");
                             }

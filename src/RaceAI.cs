@@ -51,7 +51,7 @@ public class RaceAI
         int max_horse = 0;
         if (match_type == MatchType.Fourteen)
         {
-            max_horse = 14;
+            max_horse = MAX_HORSE;
         }
         
         for (int i = 0; i < max_line_number; i++) 
@@ -73,7 +73,7 @@ public class RaceAI
         int max_horse = 0;
         if (match_type == MatchType.Fourteen)
         {
-            max_horse = 14;
+            max_horse = MAX_HORSE;
         }
 
 		// rank_list is filled with 1..max_horse only once; after that the same list is reshuffled
@@ -136,7 +136,7 @@ public class RaceAI
         int max_horse = 0;
         if (match_type == MatchType.Fourteen)
         {
-            max_horse = 14;
+            max_horse = MAX_HORSE;
         }
 		if (line_number == 4)
 		{
@@ -219,7 +219,7 @@ public class RaceAI
     {
         for (int i = 0; i < MAX_HORSE; i++)
         {
-            if (getCurrentHorseRank(i) == 14)
+            if (getCurrentHorseRank(i) == MAX_HORSE)
             {
                 return getCurrentHorseSpeed(i);
             }
