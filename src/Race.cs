@@ -16,8 +16,8 @@ public class Race : MonoBehaviour
 	}
 
     /// <summary>
-    /// Index of the stage marker the horses are currently running toward; static, so Start must
-    /// reset it.
+    /// Index of the current stage: the horses run from marker line_number toward the next one;
+    /// static, so Start must reset it.
     /// </summary>
     public static int line_number = 0;
     const int MAX_HORSE = 14;
@@ -223,7 +223,7 @@ public class Race : MonoBehaviour
                 for (int i = 0; i < MAX_HORSE; i++)
                 {
 					Animation horse_animation = horses[i].GetComponent<Animation>();
-					// Rank 1 plays at 1.1x and rank 14 at 0.97x; the jockey runs at twice the
+					// Rank 1 plays at 1.09x and rank 14 at 0.96x; the jockey runs at twice the
 					// horse's rate.
 					horse_animation["Gallop"].speed  = 1.1f - RaceAI.Instance.getCurrentHorseRank(i) * 0.01f;
 					horse_animation.Play("Gallop");
