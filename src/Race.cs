@@ -27,7 +27,7 @@ public class Race : MonoBehaviour
 	public GameObject jockeyIdlePrefab;
 	public GameObject jockeyPrefab;
 	Vector3 jockeyOffset;
-    Vector3 jockeyOffset2;
+    Vector3 turnedJockeyOffset;
 
     public Camera moveCamera;
 
@@ -84,7 +84,7 @@ public class Race : MonoBehaviour
 		// The two offsets differ only in z sign, because the horses turn 180 degrees at stage 3
 		// and the jockey has to stay on the same side.
 		jockeyOffset = new Vector3(0, 2.05951f, -0.17f);
-        jockeyOffset2 = new Vector3(0, 2.05951f, 0.17f);
+        turnedJockeyOffset = new Vector3(0, 2.05951f, 0.17f);
 
         line_number = 0; 
         horses = new List<GameObject>();
@@ -203,7 +203,7 @@ public class Race : MonoBehaviour
                             horses[i].transform.position = getLinePos(line_number - 1, i).transform.position - horses[i].transform.position + getLinePos(line_number, i).transform.position;
                             horses[i].transform.Rotate(new Vector3(0, 180, 0));
                             jockeies[i].transform.Rotate(new Vector3(0, 180, 0));
-                            jockeies[i].transform.position = horses[i].transform.position + jockeyOffset2;
+                            jockeies[i].transform.position = horses[i].transform.position + turnedJockeyOffset;
                         }
                         
                     }
@@ -275,7 +275,7 @@ public class Race : MonoBehaviour
 						
                         if(line_number >= 3)
                         {
-                            jockeies[i].transform.position = horses[i].transform.position + jockeyOffset2;
+                            jockeies[i].transform.position = horses[i].transform.position + turnedJockeyOffset;
                         }
                         else
                         {
