@@ -91,12 +91,9 @@ public class Race : MonoBehaviour
         jockeies = new List<GameObject>();
 
 		for (int i = 0; i < MAX_HORSE; i++) 
-
-            
 		{
 			// Start always sets the state to ready just above, so only this branch runs here.
 			if(current_race_inner_state == RaceInnerState.ready)  
-                
 			{
 				GameObject go = (GameObject)GameObject.Instantiate(horsePrefab);
 				go.transform.FindChild("BIP").renderer.material.mainTexture = horse_textures[i];
@@ -183,7 +180,6 @@ public class Race : MonoBehaviour
                 // 10, 10, 0 the first two stages last 10 s each and stage 2 moves on in the next
                 // frame.
                 if (line_number < RaceAI.Instance.max_line_number && timer >= RaceAI.Instance.travel_time[line_number])  
-                
                 {
                     line_number++;
                     if (line_number == 2)

@@ -31,8 +31,7 @@ public class SpinWheel : MonoBehaviour
             NGUITools.Destroy(gameObject);
         }
 
-         if(stop_spinwheel) 
-
+        if(stop_spinwheel)
         {
             timeout = 0;
         }
